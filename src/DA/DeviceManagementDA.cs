@@ -21,7 +21,7 @@ namespace Solmetix.DeviceManagement.DA
 
             using (ISqlCommandWrapper cmd = DBSolmetix.CreateCommand("dbo.GetDevicesWithSupportType"))
             {
-                using (DataTable resultTable = base.DBSolmetix.GetDataTable(cmd))
+                using (DataTable resultTable = DBSolmetix.GetDataTable(cmd))
                 {
                     DeviceInformation deviceInformation = null;
 
@@ -79,7 +79,7 @@ namespace Solmetix.DeviceManagement.DA
 
             using (ISqlCommandWrapper cmd = DBSolmetix.CreateCommand("dbo.GetDevicesWithModels"))
             {
-                using (DataTable resultTable = base.DBSolmetix.GetDataTable(cmd))
+                using (DataTable resultTable = DBSolmetix.GetDataTable(cmd))
                 {
                     foreach (DeviceInformation deviceInformation in devicesInfo)
                     {
@@ -127,7 +127,7 @@ namespace Solmetix.DeviceManagement.DA
 
                     using (IDataReader records = DBSolmetix.GetDataReader(cmd))
                     {
-                        if (records.Read() == true)
+                        if (records.Read())
                         {
                             deviceFeatureInfo = new DeviceFeatureInfo();
 

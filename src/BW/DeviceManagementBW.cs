@@ -12,7 +12,7 @@ namespace Solmetix.DeviceManagement.BW
     /// <summary>
     /// Service-facing implementation of IDeviceManagement that delegates to the business layer.
     /// </summary>
-    public class DeviceManagementBW : Solmetix.DeviceManagement.Contract.IDeviceManagement
+    public class DeviceManagementBW : IDeviceManagement
     {        
         public List<DeviceInformation> GetAllDevices()
         {
@@ -24,16 +24,15 @@ namespace Solmetix.DeviceManagement.BW
             // Casting does not check the value, so an id not defined in Country makes GetName
             // return null and Enum.Parse throw.
             Country country = (Country)countryId;
-            System.Type t = typeof(Country);
+            System.Type countryType = typeof(Country);
 
             // The enum's TypeConverter produces the display name, which is what makes the result
             // localized rather than the raw member name.
-            TypeConverter tc = TypeDescriptor.GetConverter(t);
+            TypeConverter converter = TypeDescriptor.GetConverter(countryType);
             
-            string s = System.Enum.GetName(t, country);
-            string countryName = tc.ConvertToString(System.Enum.Parse(typeof(Country), s));
+            string memberName = System.Enum.GetName(countryType, country);
 
-            return countryName;
+            return converter.ConvertToString(System.Enum.Parse(countryType, memberName));
         }
 
         public Dictionary<string, string> GetDeviceTranslations()
